@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace GetOffMyLawn
+{
+	/// <summary>
+	/// Places mines on the dispatched point.
+	/// </summary>
+	public sealed class MineManager : MonoBehaviour
+	{
+		public Mine minePrefab;
+
+		void Start()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
+			{
+				if (what == Explosive.Types.Mine)
+				{
+
+					ThrowMine(at);
+
+				}
+			};
+		}
+
+	
+		public void ThrowMine(Vector3 at)
+		{
+			Mine grenade = Instantiate(minePrefab) as Mine;
+	
+			// Starts one unit above the target so the mine drops onto it.
+			grenade.transform.position = at + new Vector3(0, 1, 0);
+			
+			grenade.SetDestinationVector(at);
+			
+			DataStorage.Instance.SavedArmory.Mine.NumOfItems--;
+		
+			EventDispatcher.GetInstance().TriggerUpdateUICircle(typeof(MineManager).ToString(), -1);
+		}
+	}
+}

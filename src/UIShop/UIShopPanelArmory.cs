@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace UIShop
+{
+    /// <summary>
+    /// Fills its cards from one armory list chosen by the shop type.
+    /// </summary>
+    public class UIShopPanelArmory : UIShopPanel
+    {
+        public UIShopItem[] items;
+
+        public void Show(EnumShop type)
+        {
+            Show();
+            switch (type)
+            {
+                case EnumShop.Weapons:
+                    // Each list must have at least items.Length entries, since index i reads entry
+                    // i.
+                    for (var i1 = 0; i1 < items.Length; i1++)
+                    {
+                        items[i1].SetItem(DataStorage.Instance.SavedArmory.weapons[i1]); 
+                    }
+                    break;
+                case EnumShop.Explosives:
+                    for (var i1 = 0; i1 < items.Length; i1++)
+                    {
+                        items[i1].SetItem(DataStorage.Instance.SavedArmory.explosives[i1]);
+                    }
+                    break;
+                case EnumShop.Defences:
+                    for (var i1 = 0; i1 < items.Length; i1++)
+                    {
+                        items[i1].SetItem(DataStorage.Instance.SavedArmory.defences[i1]);
+                    }
+                    break;
+            }
+            
+        }
+    }
+}
