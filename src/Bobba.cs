@@ -12,7 +12,7 @@ public class Bobba : MonoBehaviour
 	private float _fightTime;
 	private float _stunTime;
 	/// <summary>
-	/// Nothing shown lowers this value, so IsAlive stays true.
+	/// Each Hit takes one; IsAlive turns false at zero.
 	/// </summary>
 	private int _life = 50;
 	private GameObject fightFX;
@@ -59,6 +59,9 @@ public class Bobba : MonoBehaviour
 	public void Hit()
 	{
 		EventDispatcher.GetInstance().TriggerBobaWasAttacked();
+		// Only the hit that takes the last life raises the loss.
+		if (_life > 0 && --_life == 0)
+			EventDispatcher.GetInstance().TriggerLosser();
 		// A hit clears any stun and starts a 1 s fight.
 		_stunTime = 0;
 		_fightTime = 1;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Zalmera;
 using GetOffMyLawn;
-using GetOffMyLawn.Utils;
+using static GetOffMyLawn.Utils;
 
 public class DataStorage
 {

@@ -12,8 +12,9 @@ public class GiftManager : MonoBehaviour {
     /// </summary>
     IEnumerator Start()
     {
-        // Start only waits two seconds. Gifts are raised only through NewGift.
+        // After two seconds the level gives one coins gift.
         yield return new WaitForSeconds (2.0f);
+        NewGift (ShopItem.Types.Coins);
     }
 
     /// <summary>

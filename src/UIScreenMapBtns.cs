@@ -28,4 +28,12 @@ public class UIScreenMapBtns : UIScreen
     {
         EventDispatcher.GetInstance().TriggerShowWinLives();
     }
+
+    /// <summary>
+    /// The level button: UIRootMap loads the level on this event.
+    /// </summary>
+    public void ClickLevel()
+    {
+        EventDispatcher.GetInstance().TriggerSelectedLevel();
+    }
 }

@@ -27,9 +27,10 @@ public class UIWindowMsgBox : UIWindow
             }
         }
         Type t2 = typeof(Zalmera.TextManager);
-        // TextManager must have a field named description_ plus the upper-cased name, holding at
-        // least two '|' parts; if not, this throws.
-        System.Reflection.FieldInfo element = t2.GetField("description_" + imgName.ToUpper());
+        // TextManager's field is description_ plus the upper-cased name, with names of two words
+        // or more split by '_' (TimedBomb: description_TIMED_BOMB); it holds two '|' parts.
+        System.Reflection.FieldInfo element = t2.GetField("description_" + imgName.ToUpper()) ??
+            t2.GetField("description_" + System.Text.RegularExpressions.Regex.Replace(imgName, "(?<=[a-z])(?=[A-Z])", "_").ToUpper());
         string[] splittedText = element.GetValue(Zalmera.TextManager.Instance).ToString().Split(new char[] { '|' });
         txt.text = splittedText[0].ToUpper() + Environment.NewLine + splittedText[1];
     }

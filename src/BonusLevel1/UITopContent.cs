@@ -15,7 +15,7 @@ namespace BonusLevel1
         /// Fills the first list.Count items in rank order; list must hold no more entries than
         /// items, or indexing throws.
         /// </summary>
-        public void Show(List<TopPlayer> list)
+        public void Show(List<DataStorage.TopPlayer> list)
         {
             gameObject.SetActive(true);
 

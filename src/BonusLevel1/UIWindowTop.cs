@@ -49,7 +49,7 @@ namespace BonusLevel1
         /// LIST ALL HANDLERS================================================
         /// </summary>
         /// <param name="list">List.</param>
-        void HandleOnRequestTopCallback (List<TopPlayer> list)
+        void HandleOnRequestTopCallback (List<DataStorage.TopPlayer> list)
 		{
 			// The list is shown only when the leaderboard reply arrives. Show hides the content
 			// until then.

@@ -220,7 +220,7 @@ namespace GetOffMyLawn
 
         #region WindowInfo
 
-        public void TriggerShowWinInfo(string message, UIWindowInfo.Type type, float delay)
+        public void TriggerShowWinInfo(string message, UIWindowInfo.Type type, float delay = 0)
         {
             if(OnShowWinInfo != null)
             {

@@ -79,7 +79,9 @@ namespace GetOffMyLawn{
 					yield return new WaitForSeconds (2.0f);
 				}
 			}
-			yield return null;
+			// The match is won once the last wave's enemies are all gone, unless Bobba lost first.
+			while (AbstractEnemy.AliveEnemies > 0) yield return null;
+			if (Bobba.Instance.IsAlive()) EventDispatcher.GetInstance().TriggerMatchFinished();
 		}
 		
 		/// <summary>

@@ -64,7 +64,7 @@ namespace GetOffMyLawn
 						transform.position.z);
 					// Spread grows with distance: screenMagnitude cancels out, leaving
 					// targetMagnitude/15, so a target 30 units away gets up to ±2 on x and y.
-					float screenMagnitude = CameraOrigin.sizeUnits.x - transform.position.x;
+					float screenMagnitude = Cam2D.Instance.Width - transform.position.x;
 					float targetMagnitude = (initialDestination - transform.position).magnitude;
 					float randomRangeModulus = (screenMagnitude / 15) * targetMagnitude / screenMagnitude;
 					Vector3 updatedDestination = new Vector3(initialDestination.x + Random.Range(-randomRangeModulus, randomRangeModulus),

@@ -18,12 +18,12 @@ namespace UIShop
         {
             // Every branch moves the other pages off-screen and retargets the ScrollRect content
             // to the page shown, so scrolling drives only that page.
-            if (type == EnumShop.Main)
+            if (type == EnumShop.Specials)
             {
                 weaponsPanelRef.Active = false;
                 explosivesPanelRef.Active = false;
                 defencesPanelRef.Active = false;
-                // The specials page is refilled from DataStorage on every visit to Main.
+                // The specials page is refilled from DataStorage on every visit to Specials.
                 specialPanelRef.Show(DataStorage.Instance.BundlesList);
                 GetComponent<ScrollRect>().content = specialPanelRef.GetComponent<RectTransform>();
             }

@@ -89,7 +89,7 @@ namespace Zalmera
 			DataStorage.Instance.SavedIdentity.Email = SocialManager.Instance.PlayerEmail;
 			DataStorage.Instance.SavedIdentity.FriendsIDs = SocialManager.Instance.PlayerFriendsIDS;
             DataStorage.Instance.SavedIdentity.SocialType = Identity.SocialTypes.Facebook;
-            DataStorage.Instance.SavedIdentity.PlatformType = Application.platform;
+            DataStorage.Instance.SavedIdentity.PlatformType = (Identity.PlatformTypes)System.Enum.Parse(typeof(Identity.PlatformTypes), Application.platform.ToString());
 
 			BackendManager.Instance.CheckSocialID(SocialManager.Instance.PlayerID);
 		}
