@@ -70,6 +70,7 @@ namespace UIShop
                 }
                 // Here objModel must be an ArmoryItem; any other type makes the cast throw.
                 txtNumOfItems.text = TextManager.Instance.label_CURRENT_AMMO + ": " + ((ArmoryItem)objModel).NumOfItems;
+                txtPrice.text = ((ArmoryItem)objModel).AmmoPrice.ToString();
             }
         }
 

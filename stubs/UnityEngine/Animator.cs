@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		readonly Dictionary<string, State> states = new Dictionary<string, State>();
 		readonly List<(string boolName, bool value, string state)> transitions = new List<(string, bool, string)>();
+		string defaultState;
 		[NonSerialized] Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		[NonSerialized] string current;
 		[NonSerialized] float elapsed;
@@ -27,10 +28,14 @@ namespace UnityEngine
 		/// <summary>The state playing, or null before any (and after the object is activated again).</summary>
 		public string CurrentState { get { return current; } }
 
-		/// <summary>A state; when it has played for length seconds (scaled time * speed), endEvent is sent to this object.</summary>
-		public void AddState(string state, float length = 0f, string endEvent = null)
+		/// <summary>
+		/// A state; when it has played for length seconds (scaled time * speed), endEvent is sent to this object. The default
+		/// state (Unity's entry state) plays whenever the animator becomes active.
+		/// </summary>
+		public void AddState(string state, float length = 0f, string endEvent = null, bool isDefault = false)
 		{
 			states[state] = new State { length = length, endEvent = endEvent };
+			if (isDefault) defaultState = state;
 		}
 
 		/// <summary>SetBool(boolName, value) that changes the bool plays state.</summary>
@@ -63,13 +68,14 @@ namespace UnityEngine
 
 		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 
-		/// <summary>Like Unity's, an animator that becomes active again starts over: no state, parameters back to false.</summary>
+		/// <summary>Like Unity's, an animator that becomes active again starts over: the default state (if any), parameters back to false.</summary>
 		internal override void SetLive(bool on)
 		{
 			base.SetLive(on);
 			if (!on) return;
 			bools.Clear();
 			current = null;
+			if (defaultState != null) Play(defaultState);
 		}
 
 		/// <summary>Advances the current state (from the frame after Play) and sends its end event once it has run its length.</summary>
