@@ -136,7 +136,8 @@ namespace GamePlayer
 
 		static void LookAt(Transform t, int depth, StringBuilder sb)
 		{
-			if (!t.gameObject.activeSelf)
+			// Inactive objects and those moved off the left of the screen (hidden pages) are not seen.
+			if (!t.gameObject.activeSelf || t.position.x < -1f)
 				return;
 			var parts = new List<string>();
 			foreach (Component c in t.GetComponents<Component>())

@@ -103,7 +103,7 @@ namespace GamePlayer.Scenes
 			m.btnTop = Kit.Button("btn_top", m.gameObject, m.ClickTop);
 			m.btnQuit = Kit.Button("btn_quit", m.gameObject, m.ClickQuit);
 			m.btnInfo = Kit.Button("btn_info", m.gameObject, m.ClickInfo);
-			m.btnEnable = Kit.Blank("btn_facebook_on");
+			m.btnEnable = m.btnFacebook.GetComponent<Image>().sprite = Kit.Blank("btn_facebook_on");
 			m.btnDisable = Kit.Blank("btn_facebook_off");
 			r.screenMenuRef = m;
 

@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 
 string env = Environment.GetEnvironmentVariable("GAME_SERVER");
 int port = args.Length > 0 ? int.Parse(args[0]) : string.IsNullOrEmpty(env) ? 8089 : new Uri(env).Port;
-string dataPath = Environment.GetEnvironmentVariable("GAME_SERVER_DATA") ?? "gameserver.json";
+string dataPath = Environment.GetEnvironmentVariable("GAME_SERVER_DATA") ?? Path.Combine(AppContext.BaseDirectory, "gameserver.json");
 string voucherPath = Environment.GetEnvironmentVariable("GAME_SERVER_VOUCHERS") ?? Path.Combine(AppContext.BaseDirectory, "vouchers.txt");
 // The client posts Utils.MD5 (lower-case hex) of this same string, as InternetConnection does.
 string crypto = Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("SERVER_SECRET_PLACEHOLDER")));

@@ -25,7 +25,7 @@ namespace UnityEngine
 
 		public float speed = 1f;
 
-		/// <summary>The state playing, or null before any (and after the object is activated again).</summary>
+		/// <summary>The state playing, or null before any (and, without a default state, after the object is activated again).</summary>
 		public string CurrentState { get { return current; } }
 
 		/// <summary>
