@@ -5,7 +5,6 @@ using System;
 using System.Reflection;
 using GetOffMyLawn;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace GamePlayer.Scenes
 {

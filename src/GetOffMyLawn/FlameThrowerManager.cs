@@ -34,10 +34,11 @@ namespace GetOffMyLawn
 					yield return null;
 				}
 
-				// An empty stock hands control back to the shotgun.
+				// An empty stock hands control back to the shotgun, which also ends this coroutine.
 				if (_stats.NumOfItems == 0)
 				{
 					GameManager.Instance.ResetToShotgun();
+					yield break;
 				}
 				
 				if (ShouldShoot() && _fuel > 0)

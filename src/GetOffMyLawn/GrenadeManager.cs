@@ -10,10 +10,11 @@ namespace GetOffMyLawn
 
 		void Start()
 		{
-			// The anonymous handler is never removed, so it lives as long as the dispatcher.
+			// The anonymous handler is never removed, so it lives as long as the dispatcher; once this
+			// manager is destroyed with its level, it throws nothing.
 			EventDispatcher.GetInstance().OnThrowExplosive += delegate(Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.Grenade)
+				if (what == Explosive.Types.Grenade && this)
 				{
 					ThrowGrenade(at);
 				}

@@ -41,8 +41,9 @@ namespace GetOffMyLawn
 
 				if (_stats.NumOfItems == 0)
 				{
-					// An empty stock hands control back to the shotgun.
+					// An empty stock hands control back to the shotgun, which also ends this coroutine.
 					GameManager.Instance.ResetToShotgun();
+					yield break;
 				}
 				
 				if (ShouldShoot() && _clipCount > 0)

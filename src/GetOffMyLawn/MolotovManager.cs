@@ -12,7 +12,7 @@ namespace GetOffMyLawn
 		{
 			EventDispatcher.GetInstance().OnThrowExplosive += delegate(Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.Molotov)
+				if (what == Explosive.Types.Molotov && this)
 				{
 					ThrowMolotov(at);
 				}

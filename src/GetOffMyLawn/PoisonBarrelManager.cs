@@ -13,7 +13,7 @@ namespace GetOffMyLawn
 		{
 			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.PoisonBarrel)
+				if (what == Explosive.Types.PoisonBarrel && this)
 				{
 					ThrowPoisonBarrel(at);
 				}
@@ -25,8 +25,9 @@ namespace GetOffMyLawn
 			var poisonBarrel = Instantiate(PoisonBarrelPrefab) as PoisonBarrel; ;
 			poisonBarrel.transform.position = at;
 			
-			// Only the UI circle is updated here; no stored count is reduced, and the key uses the
-			// enum name, unlike the other managers.
+			DataStorage.Instance.SavedArmory.PoisonBarrel.NumOfItems--;
+
+			// The key uses the enum name, unlike the other managers.
 			EventDispatcher.GetInstance().TriggerUpdateUICircle(Explosive.Types.PoisonBarrel.ToString(), -1);
 		}
 	}

@@ -13,7 +13,7 @@ namespace GetOffMyLawn
 		{
 			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.TimedBomb)
+				if (what == Explosive.Types.TimedBomb && this)
 				{
 					ThrowTimedBomb(at);
 				}
