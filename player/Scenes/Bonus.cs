@@ -129,7 +129,7 @@ namespace GamePlayer.Scenes
 			Kit.Visibility(black.gameObject);
 			r.blackRef = black.gameObject.AddComponent<UIScreenBlack>();
 
-			UIWindowAnnounced an = Window<UIWindowAnnounced>("win_announced", ui);
+			UIWindowAnnounced an = MenuParts.Window<UIWindowAnnounced>("win_announced", ui);
 			an.txtTitle = Kit.Label("txt_title", an.gameObject);
 			an.txtMsg = Kit.Label("txt_msg", an.gameObject);
 			Kit.Button("btn_ok", an.gameObject, an.ClickOk);
@@ -139,14 +139,14 @@ namespace GamePlayer.Scenes
 			Kit.Button("btn_kickstarter", an.gameObject, an.ClickVisitKickstarter);
 			r.winAnnouncedRef = an;
 
-			UIWindowTutorial tu = Window<UIWindowTutorial>("win_tutorial", ui);
+			UIWindowTutorial tu = MenuParts.Window<UIWindowTutorial>("win_tutorial", ui);
 			tu.txtTitle = Kit.Label("txt_title", tu.gameObject);
 			tu.txtDummy = Kit.Label("txt_dummy", tu.gameObject);
 			tu.txtDog = Kit.Label("txt_dog", tu.gameObject);
 			Kit.Button("btn_tutorial_ok", tu.gameObject, tu.ClickOk);
 			r.winTutsRef = tu;
 
-			UIWindowTop top = Window<UIWindowTop>("win_top", ui);
+			UIWindowTop top = MenuParts.Window<UIWindowTop>("win_top", ui);
 			top.txtTitle = Kit.Label("txt_title", top.gameObject);
 			top.loaderAllRef = Loader("loader_top", top.gameObject);
 			top.contentAllRef = Kit.UI("content_all", top.gameObject).AddComponent<UITopContent>();
@@ -164,7 +164,7 @@ namespace GamePlayer.Scenes
 			Kit.Button("btn_close_top", top.gameObject, top.ClickClose);
 			r.winTopRef = top;
 
-			UIWindowPlayer pl = Window<UIWindowPlayer>("win_player", ui);
+			UIWindowPlayer pl = MenuParts.Window<UIWindowPlayer>("win_player", ui);
 			pl.loaderRef = Loader("loader_player", pl.gameObject);
 			pl.txtPos = Kit.Label("txt_pos", pl.gameObject);
 			pl.txtScore = Kit.Label("txt_score", pl.gameObject);
@@ -173,7 +173,7 @@ namespace GamePlayer.Scenes
 			pl.valPos = Kit.Label("val_pos", pl.gameObject);
 			r.winPlayerRef = pl;
 
-			UIWindowEnd end = Window<UIWindowEnd>("win_end", ui);
+			UIWindowEnd end = MenuParts.Window<UIWindowEnd>("win_end", ui);
 			end.txtTitle = Kit.Label("txt_title", end.gameObject);
 			end.txtCoins = Kit.Label("txt_coins", end.gameObject);
 			end.txtTaps = Kit.Label("txt_taps", end.gameObject);
@@ -184,27 +184,27 @@ namespace GamePlayer.Scenes
 			Kit.Button("btn_finish", end.gameObject, end.ClickFinish);
 			r.winEndRef = end;
 
-			UIWindowExtraMisses ex = Window<UIWindowExtraMisses>("win_extra_misses", ui);
+			UIWindowExtraMisses ex = MenuParts.Window<UIWindowExtraMisses>("win_extra_misses", ui);
 			ex.txtTitle = Kit.Label("txt_title", ex.gameObject);
 			ex.txtMsg = Kit.Label("txt_msg", ex.gameObject);
 			Kit.Button("btn_yes", ex.gameObject, ex.ClickYes);
 			Kit.Button("btn_no", ex.gameObject, ex.ClickNo);
 			r.winExtraMissesRef = ex;
 
-			UIWindowFacebook fb = Window<UIWindowFacebook>("win_facebook", ui);
+			UIWindowFacebook fb = MenuParts.Window<UIWindowFacebook>("win_facebook", ui);
 			fb.txtMsg = Kit.Label("txt_msg", fb.gameObject);
 			fb.txtBtn = Kit.Label("txt", Kit.Button("btn_challenge", fb.gameObject, fb.ClickChallenge).gameObject);
 			r.winFacebookRef = fb;
 
-			UIWindowAds ads = Window<UIWindowAds>("win_ads", ui);
+			UIWindowAds ads = MenuParts.Window<UIWindowAds>("win_ads", ui);
 			Kit.Image("img_ad", ads.gameObject);
 			Kit.Button("btn_close_ad", ads.gameObject, ads.ClickClose);
 			r.winAdsRef = ads;
 
-			r.winMsgRef = Window<UIWindowMsg>("win_msg", ui);
+			r.winMsgRef = MenuParts.Window<UIWindowMsg>("win_msg", ui);
 			Kit.Label("txt_msg", r.winMsgRef.gameObject);
 
-			BonusLevel1.UIWindowPause pause = Window<BonusLevel1.UIWindowPause>("win_pause", ui);
+			BonusLevel1.UIWindowPause pause = MenuParts.Window<BonusLevel1.UIWindowPause>("win_pause", ui);
 			pause.txtPause = Kit.Label("txt_pause", pause.gameObject);
 			pause.txtMsg = Kit.Label("txt_msg", pause.gameObject);
 			Kit.Button("btn_pause_yes", pause.gameObject, pause.ClickYes);
@@ -212,13 +212,12 @@ namespace GamePlayer.Scenes
 			r.winPauseRef = pause;
 
 			// The 3-2-1 counter stays active: it only writes its text.
-			UIWindowCounter counter = Window<UIWindowCounter>("win_counter", ui);
+			UIWindowCounter counter = MenuParts.Window<UIWindowCounter>("win_counter", ui);
 			counter.txt = Kit.Label("txt_counter", counter.gameObject);
 			counter.gameObject.SetActive(true);
 			r.winCounterRef = counter;
 
-			r.faderRef = Kit.Image("fader", ui).gameObject.AddComponent<UIScreenFader>();
-			r.faderRef.GetComponent<Image>().color = Color.black;
+			r.faderRef = MenuParts.Fader(ui);
 			ui.SetActive(true);
 		}
 
@@ -258,24 +257,11 @@ namespace GamePlayer.Scenes
 			return p;
 		}
 
-		static T Window<T>(string name, GameObject ui) where T : UIWindow
-		{
-			GameObject go = Kit.UI(name, ui);
-			go.SetActive(false);
-			Kit.Visibility(go);
-			T w = go.AddComponent<T>();
-			w.rootRef = ui;
-			return w;
-		}
-
 		/// <summary>A hidden coins or lives counter: its icon and its text.</summary>
 		static T Counter<T>(string name, GameObject ui, Action<T, Image, Text> set) where T : UIAnim
 		{
-			GameObject go = Kit.UI(name, ui);
-			go.SetActive(false);
-			Kit.Visibility(go);
-			T c = go.AddComponent<T>();
-			set(c, Kit.Image("img_" + name, go), Kit.Label("txt_" + name, go));
+			T c = MenuParts.Hidden<T>(name, ui);
+			set(c, Kit.Image("img_" + name, c.gameObject), Kit.Label("txt_" + name, c.gameObject));
 			return c;
 		}
 

@@ -146,20 +146,20 @@ namespace GamePlayer.Scenes
 			r.shopItemsRef.transform.localPosition = Vector3.zero;
 
 			r.blackRef = MenuParts.Black(root);
-			UIWindowPause pause = r.pauseRef = Window<UIWindowPause>("win_pause", root);
+			UIWindowPause pause = r.pauseRef = MenuParts.Window<UIWindowPause>("win_pause", root);
 			pause.txtTitle = Kit.Label("pause_title", pause.gameObject);
 			pause.txtSubtitle = Kit.Label("pause_text", pause.gameObject);
 			Kit.Button("btn_resume", pause.gameObject, pause.ClickClose);
 			Kit.Button("btn_pause_main", pause.gameObject, pause.ClickGoToMain);
 			Kit.Button("btn_pause_map", pause.gameObject, pause.ClickGoToMap);
 			Kit.Button("btn_pause_retry", pause.gameObject, pause.ClickRetry);
-			UIWindowLosser lose = r.losserRef = Window<UIWindowLosser>("win_loser", root);
+			UIWindowLosser lose = r.losserRef = MenuParts.Window<UIWindowLosser>("win_loser", root);
 			lose.txtTitle = Kit.Label("loser_title", lose.gameObject);
 			lose.txtSubtitle = Kit.Label("loser_text", lose.gameObject);
 			Kit.Button("btn_lose_main", lose.gameObject, lose.ClickGoToMain);
 			Kit.Button("btn_lose_map", lose.gameObject, lose.ClickGoToMap);
 			Kit.Button("btn_lose_retry", lose.gameObject, lose.ClickRetry);
-			UIWindowWinner win = r.winnerRef = Window<UIWindowWinner>("win_winner", root);
+			UIWindowWinner win = r.winnerRef = MenuParts.Window<UIWindowWinner>("win_winner", root);
 			win.txtTitle = Kit.Label("winner_title", win.gameObject);
 			win.txtSubtitle = Kit.Label("winner_text", win.gameObject);
 			Kit.Button("btn_win_main", win.gameObject, win.ClickGoToMain);
@@ -167,7 +167,7 @@ namespace GamePlayer.Scenes
 			Kit.Button("btn_win_next", win.gameObject, win.ClickForward);
 			// The message box shows its children named after the item and hides the others with a '_' in their names: the
 			// text and the close button have none.
-			UIWindowMsgBox msg = r.msgBoxRef = Window<UIWindowMsgBox>("win_msgbox", root);
+			UIWindowMsgBox msg = r.msgBoxRef = MenuParts.Window<UIWindowMsgBox>("win_msgbox", root);
 			msg.txt = Kit.Label("description", msg.gameObject);
 			Kit.Button("btnClose", msg.gameObject, msg.ClickClose);
 			foreach ((string prefix, Type types) in new[] { ("w_", typeof(Weapon.Types)), ("e_", typeof(Explosive.Types)), ("d_", typeof(Defence.Types)), ("s_", typeof(ShopItem.Types)) })
@@ -194,16 +194,6 @@ namespace GamePlayer.Scenes
 			bar.rootRef = r;
 			bar.imgBar = Kit.Image(name.Replace("_bar", "_fill"), bar.gameObject);
 			return bar;
-		}
-
-		static T Window<T>(string name, GameObject root) where T : UIWindow
-		{
-			GameObject go = Kit.UI(name, root);
-			go.SetActive(false);
-			Kit.Visibility(go);
-			T w = go.AddComponent<T>();
-			w.rootRef = root;
-			return w;
 		}
 
 		static GameObject At(GameObject go, float x, float y, float z)

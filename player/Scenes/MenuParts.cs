@@ -28,14 +28,28 @@ namespace GamePlayer.Scenes
 			return black;
 		}
 
-		/// <summary>A hidden window "win_X" with the isVisible animator and its close button "btn_close_X".</summary>
-		public static T Window<T>(string name, GameObject parent, Func<T, UnityAction> close) where T : Component
+		/// <summary>A hidden UI object with the isVisible animator and the script T.</summary>
+		public static T Hidden<T>(string name, GameObject parent) where T : Component
 		{
 			GameObject go = Kit.UI(name, parent);
 			go.SetActive(false);
 			Kit.Visibility(go);
-			T w = go.AddComponent<T>();
-			Kit.Button(name.Replace("win_", "btn_close_"), go, close(w));
+			return go.AddComponent<T>();
+		}
+
+		/// <summary>A hidden window "win_X" with the isVisible animator and its close button "btn_close_X".</summary>
+		public static T Window<T>(string name, GameObject parent, Func<T, UnityAction> close) where T : Component
+		{
+			T w = Hidden<T>(name, parent);
+			Kit.Button(name.Replace("win_", "btn_close_"), w.gameObject, close(w));
+			return w;
+		}
+
+		/// <summary>A hidden UIWindow whose rootRef is the root it sits in.</summary>
+		public static T Window<T>(string name, GameObject root) where T : UIWindow
+		{
+			T w = Hidden<T>(name, root);
+			w.rootRef = root;
 			return w;
 		}
 
