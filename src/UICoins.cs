@@ -10,6 +10,7 @@ public class UICoins : MonoBehaviour
 {
     public Text txt;
     private int cVal;
+    public int Value { get { return cVal; } }
 
     public void Init()
     {

@@ -187,8 +187,7 @@ public class UIRootIngame : MonoBehaviour
     void HandleOnMatchFinished()
     {
         DataStorage.Instance.Pause(false);
-        // The coin count shown is the literal 10, not read from the match.
-        winnerRef.Show(TextManager.Instance.msg_WINNER, 10);
+        winnerRef.Show(TextManager.Instance.msg_WINNER, coinsRef.Value);
         blackRef.Show();
     }
     void HandleOnShowMsgBox(string objName, string message)

@@ -13,6 +13,7 @@ namespace BonusLevel1
         /// </summary>
         public new void ClickClose()
         {
+            if (!IsVisible) return;
             Hide();
             AdsManager.Instance.AdClosed(AdsManager.AdFinishedState.Finished);
         }

@@ -6,17 +6,18 @@ namespace GetOffMyLawn
 	public static class Tar
 	{
 		/// <summary>
-		/// Multiplier for Armory.Tar's upgrade level, the same steps as the weapons' damage upgrades.
+		/// Multiplier on a tarred mob's speed for Armory.Tar's upgrade level: the inverse of the
+		/// weapons' damage steps, so each upgrade slows more.
 		/// </summary>
 		public static float GetUpgradeMultiplier()
 		{
 			switch (DataStorage.Instance.SavedArmory.Tar.UpgradeLevel)
 			{
 				case 1: return 1;
-				case 2: return 1.25f;
-				case 3: return 1.5f;
-				case 4: return 1.75f;
-				case 5: return 2;
+				case 2: return 1 / 1.25f;
+				case 3: return 1 / 1.5f;
+				case 4: return 1 / 1.75f;
+				case 5: return 1 / 2f;
 				default: return 1;
 			}
 		}

@@ -107,7 +107,7 @@ namespace Game.Tests
 			Assert.True(Shown("win_extra_misses"));
 			TestGame.Run("click btn_yes", "wait 0.4");
 			Assert.False(Shown("win_extra_misses"));
-			TestGame.Run("click btn_close_ad", "wait 1.05");
+			TestGame.Run("click btn_close_ad", "click btn_close_ad", "wait 1.05");
 			Assert.Equal("2", Text("txt_counter"));
 			TestGame.Run("wait 3");
 			Assert.False(DataManager.Instance.Stop || Shown("black") || Shown("win_ads"));

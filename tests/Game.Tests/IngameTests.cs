@@ -196,6 +196,10 @@ namespace Game.Tests
 			Run("wait 1");
 			Assert.Equal(0.5f * Speed(m), x - m.transform.position.x, 1);
 			Assert.Equal("998", Count("Tar"));
+			DataStorage.Instance.SavedArmory.Tar.UpgradeLevel = 5;
+			x = m.transform.position.x;
+			Run("wait 1");
+			Assert.Equal(0.25f * Speed(m), x - m.transform.position.x, 1);
 
 			m = Mobs().Last(e => e.transform.position.x < 10f);
 			x = m.transform.position.x;
@@ -225,7 +229,7 @@ namespace Game.Tests
 				Until(() => bite.activeSelf || dog.transform.position == home, 2);
 				if (bite.activeSelf)
 					victim = UnityEngine.Object.FindObjectsOfType(typeof(AbstractEnemy)).Cast<AbstractEnemy>()
-						.OrderBy(e => (e.transform.position - dog.transform.position).magnitude).First().transform.root;
+						.Single(e => e.GetComponentInChildren<Animator>().CurrentState == "die").transform.root;
 			}
 			Run("wait 0.8");
 			Assert.True(victim.Find("DeathFX").gameObject.activeSelf);
@@ -267,10 +271,10 @@ namespace Game.Tests
 		public void ClearingTheLastWaveWins()
 		{
 			Load();
-			Run("click Uzzi");
+			Run("wait 2.1", "click Coins_NEW", "click btnClose", "wait 1", "click Uzzi");
 			Fight(() => Shown("win_winner"), 200);
 			Assert.Contains("Game over!!! pew pew", Log);
-			Assert.Equal("Coins collected: 10", Find<Text>("winner_text").text);
+			Assert.Equal("Coins collected: 1", Find<Text>("winner_text").text);
 			Run("click btn_win_next", "wait 0.5");
 			Assert.Equal("[load] 2_map", Log.Last());
 		}
