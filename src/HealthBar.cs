@@ -26,7 +26,7 @@ public class HealthBar : MonoBehaviour
 		if (owner == null) return;
 		// With owner Life 25 of max 50 and an initial scale of 2, the result is 0.5 × 2 = 1.
 		currentLife = Mathf.Clamp01(owner.Life / maxLife) * initialXscale;
-		if (currentLife == 1)
+		if (currentLife <= 0)
 			bar.localScale = new Vector3(0, bar.GetLocalScaleY(), bar.GetLocalScaleZ());
 		else
 			bar.localScale = new Vector3(currentLife, bar.GetLocalScaleY(), bar.GetLocalScaleZ());

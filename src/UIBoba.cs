@@ -60,7 +60,7 @@ public class UIBoba : UIBar
         // The clamp keeps cVal in 0..MAX. The fill target is cVal/MAX, so with MAX 4 and cVal 3
         // the fill is 0.75.
         cVal = Mathf.Clamp (cVal, 0, MAX);
-        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / MAX) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
+        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / Mathf.Max(MAX, 1)) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
         txtVal.text = cVal + "/" + MAX;
 
         // Decay repeats every 3 seconds until the count reaches zero.
@@ -77,7 +77,7 @@ public class UIBoba : UIBar
         Invoke ("BarDecreaseByOne", 3.0f);
         cVal++;
         cVal = Mathf.Clamp (cVal, 0, MAX);
-        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / MAX) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
+        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / Mathf.Max(MAX, 1)) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
         txtVal.text = cVal + "/" + MAX;
     }
 
@@ -92,7 +92,7 @@ public class UIBoba : UIBar
         // for example from 2/4 = 0.5 to 2/5 = 0.4.
         MAX ++;
         cVal = Mathf.Clamp (cVal, 0, MAX);
-        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / MAX) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
+        iTween.ValueTo(gameObject, iTween.Hash("from", imgBar.fillAmount, "to", (1.0f / Mathf.Max(MAX, 1)) * cVal, "time", 0.3f, "onupdate", "OnUpdate", "oncompletetarget", this.gameObject));
         txtVal.text = cVal + "/" + MAX;
         Destroy (item.gameObject);
     }    

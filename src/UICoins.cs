@@ -19,7 +19,7 @@ public class UICoins : MonoBehaviour
     }
 
     /// <summary>
-    /// Only items that carry a UIShopItem are counted; other gifts are ignored.
+    /// Only coin gifts are counted; other gifts are left to their own bars and containers.
     /// </summary>
     void HandleOnNewGiftAdded(UIItem uiItem)
     {
@@ -32,10 +32,8 @@ public class UICoins : MonoBehaviour
             uiItem.transform.localScale = Vector3.one;
             // The move is 0.5 s, matching the wait before the item is destroyed.
             iTween.MoveTo(uiItem.gameObject, iTween.Hash("x", transform.localPosition.x, "y", transform.localPosition.y, "islocal", true, "time", 0.5f, "oncomplete", "CompleteMove", "oncompleteparams", uiItem, "oncompletetarget", this.gameObject));
+            StartCoroutine(ICompleteAdded(uiItem));
         }
-        // Non-coin shop items are still added and destroyed after the delay, just without the
-        // fly-in.
-        StartCoroutine(ICompleteAdded(uiItem));
     }
 
     private IEnumerator ICompleteAdded(UIItem uiItem)

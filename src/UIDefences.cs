@@ -97,6 +97,7 @@ public class UIDefences : UIContainer
 			// A Dog gift is never kept as an icon. It flies to the dog bar, which is then
 			// activated and initialised.
 			findItem = false;
+			uiList.Remove (uiItem);
 			dogRef.Active = true; 
 			uiItem.transform.parent = dogRef.transform.parent;
 			x = dogRef.transform.localPosition.x;

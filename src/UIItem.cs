@@ -304,6 +304,7 @@ public abstract class UIItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
                 "islocal", true,
                 "time", 0.3f,
                 "oncomplete", "Complete",
+                "oncompleteparams", newItem.gameObject,
                 "oncompletetarget", this.gameObject,
                 "easetype", iTween.EaseType.easeOutBack));
         }                    
@@ -336,9 +337,9 @@ public abstract class UIItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         return (x < rear && x > front);
     }
 
-    void Complete()
+    void Complete(GameObject item)
     {
-        Destroy (newItem.gameObject);
+        Destroy (item);
     }
 
     #endregion

@@ -41,7 +41,8 @@ public class UIRootIntro : MonoBehaviour
     }
 
     /// <summary>
-    /// Posts the code as field "code" and writes the server's reply back into the input field.
+    /// Posts the code as field "code" and writes the server's reply back into the input field; a failed request
+    /// leaves the code there.
     /// </summary>
     private IEnumerator YWWW(string code)
     {
@@ -51,6 +52,7 @@ public class UIRootIntro : MonoBehaviour
         WWW www = new WWW(url, form);
         yield return www;
 
-        input.text = www.text;
+        if (www.error == null)
+            input.text = www.text;
     }
 }

@@ -31,17 +31,22 @@ public class UIScreenSettings : UIScreen
         CheckAuthentificationGoogle();
     }
 
+    void OnDestroy()
+    {
+        SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticate;
+        SocialManager.Instance.OnAuthenticationStarts -= HandleOnStartAuthentication;
+    }
+
     void HandleOnStartAuthentication()
     {
         // Buttons lock on start, and a 3 s timer unlocks them if no answer comes.
         DisableButtons(true);
-        StartCoroutine(IDelayAuthenticate());
+        StartCoroutine("IDelayAuthenticate");
     }
 
     void HandleOnAuthenticate(bool isAuthenticated)
     {
-        // Stopping by name affects only coroutines started by name; the one here starts from an
-        // IEnumerator.
+        // The timer was started by name, so it can be stopped by name.
         StopCoroutine("IDelayAuthenticate");
         DisableButtons(false);
         CheckAuthentificationGoogle();

@@ -30,9 +30,8 @@ public class UIWaveLoader : MonoBehaviour
     {
         MAX = DataStorage.Instance.LevelNumOfWaves;
         counter += 1;
-        // The division is done on ints: with 4 waves each step is -45 degrees, but with 7 waves
-        // -180/7 gives -25, so the circle stops short of -180.
-        iTween.RotateTo(imgCircle.gameObject, iTween.Hash("z", counter * (-180 / MAX), "time", 0.5, "islocal", true));
+        // With 4 waves each step is -45 degrees, with 7 waves -180/7, so the last wave reaches -180.
+        iTween.RotateTo(imgCircle.gameObject, iTween.Hash("z", counter * (-180f / MAX), "time", 0.5, "islocal", true));
     }
 
     // --------------- LIFE CYCLE ---------------

@@ -108,10 +108,9 @@ namespace BonusLevel1
 		public int Accuracy
 		{
 			get{
-				// Integer division runs before RoundToInt, so the result is truncated. For
-				// example, 7 taps with 2 lives lost gives 500/7 = 71. With TotalTaps at 0 this
-				// throws DivideByZeroException.
-				return Mathf.RoundToInt(((this._totalTaps - this._lostLives) * 100) / this._totalTaps);
+				// Rounded to the nearest percent: 7 taps with 2 lives lost gives 500/7 = 71.4, so 71.
+				// With no tap yet it is 0.
+				return this._totalTaps == 0 ? 0 : Mathf.RoundToInt(((this._totalTaps - this._lostLives) * 100f) / this._totalTaps);
 			}	
 		}
 

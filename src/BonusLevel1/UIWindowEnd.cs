@@ -81,19 +81,27 @@ namespace BonusLevel1
             else
             {
                 SocialManager.Instance.Authenticate();
-                // This handler is never removed, so each tap while logged out adds another share
-                // on later logins.
-                SocialManager.Instance.OnAuthenticationSucceedCallback += (bool isAuthenticated) =>
-                {
-                    if (isAuthenticated)
-                    { 
-                        SocialManager.Instance.Share(TextManager.Instance.fb_FEED_LINK_NAME1,
-                                                     TextManager.Instance.fb_FEED_LINK_CAPTION1,
-                                                     TextManager.Instance.fb_FEED_LINK_DESCRIPTION1.Replace("|X|",
-                                                                                               DataManager.Instance.Score.ToString()));
-                    }
-                };
+                // One handler at most, removed by the first login answer, so a login shares once.
+                SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedShare;
+                SocialManager.Instance.OnAuthenticationSucceedCallback += HandleOnAuthenticatedShare;
             }
+        }
+
+        void HandleOnAuthenticatedShare(bool isAuthenticated)
+        {
+            SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedShare;
+            if (isAuthenticated)
+            { 
+                SocialManager.Instance.Share(TextManager.Instance.fb_FEED_LINK_NAME1,
+                                             TextManager.Instance.fb_FEED_LINK_CAPTION1,
+                                             TextManager.Instance.fb_FEED_LINK_DESCRIPTION1.Replace("|X|",
+                                                                                      DataManager.Instance.Score.ToString()));
+            }
+        }
+
+        void OnDestroy()
+        {
+            SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedShare;
         }
 
         public void ClickRetry()

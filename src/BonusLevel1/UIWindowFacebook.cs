@@ -32,16 +32,24 @@ namespace BonusLevel1
             else
             {
                 SocialManager.Instance.Authenticate();
-                // The handler stays subscribed, so repeated taps while logged out stack invites on
-                // later logins.
-                SocialManager.Instance.OnAuthenticationSucceedCallback += (bool isAuthenticated) =>
-                {
-                    if (isAuthenticated)
-                    {
-                        SocialManager.Instance.Invite(TextManager.Instance.fb_INVITE_MESSAGE1);
-                    }
-                };
+                // One handler at most, removed by the first login answer, so a login invites once.
+                SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedInvite;
+                SocialManager.Instance.OnAuthenticationSucceedCallback += HandleOnAuthenticatedInvite;
             }
+        }
+
+        void HandleOnAuthenticatedInvite(bool isAuthenticated)
+        {
+            SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedInvite;
+            if (isAuthenticated)
+            {
+                SocialManager.Instance.Invite(TextManager.Instance.fb_INVITE_MESSAGE1);
+            }
+        }
+
+        void OnDestroy()
+        {
+            SocialManager.Instance.OnAuthenticationSucceedCallback -= HandleOnAuthenticatedInvite;
         }
 
         #endregion

@@ -33,9 +33,16 @@ namespace UIShop
 
             if (objModel is Weapon && ((Weapon)objModel).Type == Weapon.Types.Shotgun)
             {
-                // ClipPrices is indexed by UpgradeClip, so at least UpgradeClip+1 prices are
-                // needed or this throws.
-                txtPrice.text = ((Weapon)objModel).ClipPrices[((Weapon)objModel).UpgradeClip].ToString().ToUpper();
+                // ClipPrices is indexed by UpgradeClip; once every clip upgrade is bought the
+                // button is hidden.
+                if (((Weapon)objModel).UpgradeClip < ((Weapon)objModel).ClipPrices.Length)
+                {
+                    txtPrice.text = ((Weapon)objModel).ClipPrices[((Weapon)objModel).UpgradeClip].ToString().ToUpper();
+                }
+                else
+                {
+                    btnUp.gameObject.SetActive(false);
+                }
                 txtTitle.text = TextManager.Instance.label_UP_CLIP.ToUpper();
 
                 container.gameObject.SetActive(true);

@@ -213,6 +213,12 @@ namespace Game.Tests
 			Assert.Equal(34, d.Score);
 			d.LostLives = 0;
 			Assert.Equal(40, d.Score);
+			d.TotalTaps = 3;
+			d.LostLives = 1;
+			Assert.Equal(67, d.Accuracy);
+			d.TotalTaps = 0;
+			d.LostLives = 0;
+			Assert.Equal((0, 20), (d.Accuracy, d.Score));
 
 			Assert.Equal(new[] { true, false, true, true }, new[] { 0, 4, 5, 10 }.Select(n => { d.TargetTaps = n; return d.CanShowTheDog; }));
 		}

@@ -292,6 +292,13 @@ namespace Game.Tests
 			Assert.Equal("1", Find<Text>("coins_count").text);
 			Assert.False(Shown("Coins_NEW"));
 			Assert.True(DataStorage.Instance.SavedShop.Coins.WasShowed);
+			// Gifts of other kinds leave the coins alone: sanity widens Bobba's bar, the dog goes to its bar, tar joins its icon.
+			EventDispatcher.GetInstance().TriggerNewGift(ShopItem.Types.BobbaSanity, 1);
+			EventDispatcher.GetInstance().TriggerNewGift(Defence.Types.Dog, 1);
+			Run("click BobbaSanity_NEW", "click btnClose", "click Dog_NEW", "click btnClose", "wait 1");
+			EventDispatcher.GetInstance().TriggerNewGift(Defence.Types.Tar, 1);
+			Run("click Tar_NEW", "click btnClose", "wait 1");
+			Assert.Equal(("1", "0/4", "1000"), (Find<Text>("coins_count").text, Find<Text>("sanity").text, Count("Tar")));
 		}
 
 		[Fact]
@@ -357,19 +364,26 @@ namespace Game.Tests
 			Assert.Equal("998", Count("Grenade"));
 			Assert.Equal("997", Count("PoisonBarrel"));
 			Assert.Equal(997, DataStorage.Instance.SavedArmory.PoisonBarrel.NumOfItems);
-			Run("drag Tar 700 580");
+			// A drag right after a refused one: the refused copy eases back and goes, the new one lands.
+			Run("drag Tar 700 50", "drag Tar 700 580", "wait 0.5");
 			Assert.True(new Vector3(7f, 3.9f, -0.1f) == ((TarPuddle)UnityEngine.Object.FindObjectOfType(typeof(TarPuddle))).transform.position);
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(UIItem)), i => i.name.EndsWith("(Clone)"));
 		}
 
 		[Fact]
 		public void BobbaLosesOnceAtHerLastLife()
 		{
-			Load();
+			Start("4_ingame");
+			DataStorage.Instance.SavedShop.BobbaSanity.NumOfItems = 0;
+			Run("load 4_ingame");
 			int lost = 0;
 			EventDispatcher.GetInstance().OnLosser += () => lost++;
 			for (int i = 0; i < 49; i++)
 				Bobba.Instance.Hit();
 			Assert.True(Bobba.Instance.IsAlive() && lost == 0);
+			Run("wait 0.4");
+			Assert.Equal("0/0", Find<Text>("sanity").text);
+			Assert.Equal(0f, Find<Image>("sanity_fill").fillAmount);
 			Bobba.Instance.Hit();
 			Bobba.Instance.Hit();
 			Assert.Equal(1, lost);

@@ -63,7 +63,8 @@ namespace Game.Tests
 		public void SettingsSoundFacebookAndAchievements()
 		{
 			Start("1_main");
-			Run("wait 1", "click btn_settings", "wait 1", "click btn_sound");
+			// The settings screen of the menu loaded before is gone and no longer hears the sign-in.
+			Run("wait 1", "click btn_settings", "wait 1", "load 1_main", "wait 1", "click btn_settings", "wait 1", "click btn_sound");
 			Assert.True(SoundManager.Instance.Mute);
 			Assert.True(Shown("img_x"));
 			Run("click btn_sound");
@@ -78,6 +79,7 @@ namespace Game.Tests
 			Assert.Equal("Alex Green", DataStorage.Instance.SavedIdentity.Name);
 			Assert.Equal(1f, Find<Image>("btn_home").color.a);
 			Assert.False(Shown("win_info"));
+			Assert.DoesNotContain(Log, l => l.Contains("couldn't be started"));
 
 			Run("click btn_achievements", "wait 0.5");
 			Assert.True(Shown("win_achievements") && Shown("btn_backdrop"));
@@ -191,6 +193,14 @@ namespace Game.Tests
 			Assert.Equal(3000 - Constants.M4A1_DAMAGE_UPGRADES.Sum(), Coins);
 			Assert.Equal(5, DataStorage.Instance.SavedArmory.M4A1.UpgradeLevel);
 			Assert.False(Shown("btn_upgrade_m4a1"));
+			// The shotgun's clip upgrades stop at the last price too.
+			Coins = 1000 + Constants.SHOTGUN_CLIP_UPGRADES.Sum();
+			Run("click btn_unlock_shotgun", "wait 0.5");
+			for (int i = 0; i < Constants.SHOTGUN_CLIP_UPGRADES.Length; i++)
+				Run("click btn_ammo_shotgun", "wait 0.5");
+			Assert.Equal(0, Coins);
+			Assert.Equal(5, DataStorage.Instance.SavedArmory.Shotgun.UpgradeClip);
+			Assert.False(Shown("btn_ammo_shotgun"));
 		}
 
 		[Fact]

@@ -178,12 +178,15 @@ namespace Game.Tests
 				Run("tap 640 690");
 			Run("click btn_no", "wait 0.5");
 			Assert.False(SocialManager.Instance.IsAuthenticated);
-			Run("click btn_share", "wait 0.2");
+			// A second tap before the sign-in answers still shares once, and so does a later sign-in.
+			Run("click btn_share", "click btn_share", "wait 0.2");
 			Assert.True(SocialManager.Instance.IsAuthenticated);
 			Assert.Contains("[fb] feed: " + TextManager.Instance.fb_FEED_LINK_NAME1 + " | ", Log.Single(l => l.StartsWith("[fb] feed")));
 			Assert.Contains(TextManager.Instance.fb_FEED_LINK_DESCRIPTION1.Replace("|X|", "0"), Log.Single(l => l.StartsWith("[fb] feed")));
-			Run("click btn_challenge", "wait 0.2");
-			Assert.Equal("[fb] app request to [\"100000000000002\",\"100000000000003\"]: " + TextManager.Instance.fb_INVITE_MESSAGE1, Log.Last(l => l.StartsWith("[fb]")));
+			SocialManager.Instance.Logout();
+			Run("click btn_challenge", "click btn_challenge", "wait 0.2");
+			Assert.Equal("[fb] app request to [\"100000000000002\",\"100000000000003\"]: " + TextManager.Instance.fb_INVITE_MESSAGE1, Log.Single(l => l.StartsWith("[fb] app")));
+			Assert.Single(Log.Where(l => l.StartsWith("[fb] feed")));
 		}
 
 		[Fact]
