@@ -18,6 +18,7 @@ public static class Constants
 
 	public static readonly int[] SHOTGUN_CLIP_UPGRADES = { 100, 200, 400, 700, 1000 };
 	public static readonly int[] SHOTGUN_DAMAGE_UPGRADES = { 100, 200, 400, 700, 1000 };
+	public static readonly int[] UZZI_DAMAGE_UPGRADES = { 100, 200, 400, 700, 1000 };
 	public static readonly int[] M4A1_DAMAGE_UPGRADES = { 150, 300, 500, 800, 1200 };
 	public static readonly int[] CROSSBOW_DAMAGE_UPGRADES = { 150, 300, 500, 800, 1200 };
 	public static readonly int[] FLAMETHROWER_DAMAGE_UPGRADES = { 200, 400, 600, 900, 1300 };

@@ -70,7 +70,11 @@ namespace GetOffMyLawn
 				else
 				{
 					// Reaching Bobba costs the mob its life without calling Die, so no death
-					// animation or puff is shown and the OnScene counters are not decremented.
+					// animation or puff is shown; the OnScene counters still drop.
+					if (this is Grandma)
+						Grandma.OnScene--;
+					if (this is Priest)
+						Priest.OnScene--;
 					Bobba.Instance.Hit();
 					UnityEngine.Object.Destroy(this.transform.parent.gameObject);
 				}

@@ -72,6 +72,7 @@ namespace GetOffMyLawn {
                             if (hits == 5)
                             {
                                 RemoveBolt();
+                                break;
                             }
                            
                         }
@@ -102,7 +103,7 @@ namespace GetOffMyLawn {
         /// </summary>
         public void SetDestinationVector(Vector3 tgt)
         {
-            target = (tgt - transform.position).normalized * 300;
+            target = transform.position + (tgt - transform.position).normalized * 300;
 
             var vector3 = tgt - transform.position;
             transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(vector3.y, vector3.x)*Mathf.Rad2Deg);

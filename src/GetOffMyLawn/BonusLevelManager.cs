@@ -25,6 +25,10 @@ namespace GetOffMyLawn
         int misses;
         int totalTaps;
 
+        EventDispatcher.CoinMiss onCoinMiss;
+        EventDispatcher.CoinTap onCoinTap;
+        EventDispatcher.StartMission onStartMission;
+
         void Start()
         {
             if (spawnPoints == null || spawnPoints.Length == 0)
@@ -42,14 +46,15 @@ namespace GetOffMyLawn
             transform.SetPositionZ(0.1f);
             ((BoxCollider2D)collider2D).size = new Vector2(width, height);
 
-            // These lambdas are never removed, so Start must run only once per instance.
-            EventDispatcher.OnCoinMiss += (Vector3 pos, bool showOverlay) =>
+            // The handlers are kept so that OnDestroy can remove them from the static events and
+            // the long-lived dispatcher.
+            EventDispatcher.OnCoinMiss += onCoinMiss = (Vector3 pos, bool showOverlay) =>
             { 
                 misses++;
                 totalTaps++;
             };
 
-            EventDispatcher.OnCoinTap += (int coinsCollected) =>
+            EventDispatcher.OnCoinTap += onCoinTap = (int coinsCollected) =>
             {
                 totalTaps++;
                 BonusLevel2Score.Instance.CoinsCollected += coinsCollected;
@@ -57,13 +62,20 @@ namespace GetOffMyLawn
 
             // Rearming on a new mission starts another LaunchCoins while any old one may still
             // run.
-            EventDispatcher.GetInstance().OnStartMission += () =>
+            EventDispatcher.GetInstance().OnStartMission += onStartMission = () =>
             {
                 ResetGame();
                 StartGame();
             };
 
             StartGame();
+        }
+
+        void OnDestroy()
+        {
+            EventDispatcher.OnCoinMiss -= onCoinMiss;
+            EventDispatcher.OnCoinTap -= onCoinTap;
+            EventDispatcher.GetInstance().OnStartMission -= onStartMission;
         }
          
         IEnumerator LaunchCoins()

@@ -54,6 +54,7 @@ namespace GetOffMyLawn{
 						}
 					}
                     ResolveHit();
+                    return;
                 }
 				
 				

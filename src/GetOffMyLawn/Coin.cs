@@ -62,7 +62,7 @@ namespace GetOffMyLawn
 
         void OnDrawGizmos()
         {
-            if (this.collider != null)
+            if (this.collider2D != null)
             {
                 Gizmos.DrawSphere(transform.position, ((CircleCollider2D)this.collider2D).radius);
             }

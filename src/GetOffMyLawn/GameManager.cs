@@ -40,6 +40,8 @@ namespace GetOffMyLawn
 		[HideInInspector]
 		public bool IsGameRunning = true;
 
+		EventDispatcher.MatchFinished onMatchFinished;
+
 		void Awake()
 		{
 			Instance = this;
@@ -88,14 +90,20 @@ namespace GetOffMyLawn
 				TimeOfDay = 1,
 				Week = 1
 			});
-			// Added each time the scene starts, and never removed from the long-lived dispatcher.
-			EventDispatcher.GetInstance().OnMatchFinished += () => 
+			// Added each time the scene starts, and removed from the long-lived dispatcher in OnDestroy.
+			EventDispatcher.GetInstance().OnMatchFinished += onMatchFinished = () => 
 			{
 				print("Game over!!! pew pew");
 			};
 
 			EventDispatcher.GetInstance().OnChangeWeapon += HandleOnChangeWeapon;
 			yield return new WaitForSeconds(15);
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnMatchFinished -= onMatchFinished;
+			EventDispatcher.GetInstance().OnChangeWeapon -= HandleOnChangeWeapon;
 		}
 
 		/// <summary>

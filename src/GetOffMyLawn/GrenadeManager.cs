@@ -8,17 +8,23 @@ namespace GetOffMyLawn
 	public class GrenadeManager : MonoBehaviour {
 		public Grenade grenadePrefab;
 
+		EventDispatcher.ThrowExplosive onThrowExplosive;
+
 		void Start()
 		{
-			// The anonymous handler is never removed, so it lives as long as the dispatcher; once this
-			// manager is destroyed with its level, it throws nothing.
-			EventDispatcher.GetInstance().OnThrowExplosive += delegate(Explosive.Types what, Vector3 at)
+			// The handler is kept so that OnDestroy can remove it from the long-lived dispatcher.
+			EventDispatcher.GetInstance().OnThrowExplosive += onThrowExplosive = delegate(Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.Grenade && this)
+				if (what == Explosive.Types.Grenade)
 				{
 					ThrowGrenade(at);
 				}
 			};
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive -= onThrowExplosive;
 		}
 
 		public void ThrowGrenade(Vector3 at)

@@ -9,17 +9,24 @@ namespace GetOffMyLawn
 	{
 		public Mine minePrefab;
 
+		EventDispatcher.ThrowExplosive onThrowExplosive;
+
 		void Start()
 		{
-			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
+			EventDispatcher.GetInstance().OnThrowExplosive += onThrowExplosive = delegate (Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.Mine && this)
+				if (what == Explosive.Types.Mine)
 				{
 
 					ThrowMine(at);
 
 				}
 			};
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive -= onThrowExplosive;
 		}
 
 	

@@ -8,15 +8,22 @@ namespace GetOffMyLawn
 	public class MolotovManager : MonoBehaviour {
 		public Molotov molotovPrefab;
 
+		EventDispatcher.ThrowExplosive onThrowExplosive;
+
 		void Start()
 		{
-			EventDispatcher.GetInstance().OnThrowExplosive += delegate(Explosive.Types what, Vector3 at)
+			EventDispatcher.GetInstance().OnThrowExplosive += onThrowExplosive = delegate(Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.Molotov && this)
+				if (what == Explosive.Types.Molotov)
 				{
 					ThrowMolotov(at);
 				}
 			};
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive -= onThrowExplosive;
 		}
 
 		public void ThrowMolotov(Vector3 at)

@@ -9,15 +9,22 @@ namespace GetOffMyLawn
 	{
 		public PoisonBarrel PoisonBarrelPrefab;
 
+		EventDispatcher.ThrowExplosive onThrowExplosive;
+
 		void Start()
 		{
-			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
+			EventDispatcher.GetInstance().OnThrowExplosive += onThrowExplosive = delegate (Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.PoisonBarrel && this)
+				if (what == Explosive.Types.PoisonBarrel)
 				{
 					ThrowPoisonBarrel(at);
 				}
 			};
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive -= onThrowExplosive;
 		}
 		
 		public void ThrowPoisonBarrel(Vector3 at)

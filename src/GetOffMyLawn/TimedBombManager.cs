@@ -9,15 +9,22 @@ namespace GetOffMyLawn
 	public class TimedBombManager : MonoBehaviour {
 		public TimedBomb timedbombPrefab;
 
+		EventDispatcher.ThrowExplosive onThrowExplosive;
+
 		void Start()
 		{
-			EventDispatcher.GetInstance().OnThrowExplosive += delegate (Explosive.Types what, Vector3 at)
+			EventDispatcher.GetInstance().OnThrowExplosive += onThrowExplosive = delegate (Explosive.Types what, Vector3 at)
 			{
-				if (what == Explosive.Types.TimedBomb && this)
+				if (what == Explosive.Types.TimedBomb)
 				{
 					ThrowTimedBomb(at);
 				}
 			};
+		}
+
+		void OnDestroy()
+		{
+			EventDispatcher.GetInstance().OnThrowExplosive -= onThrowExplosive;
 		}
 
 		public void ThrowTimedBomb(Vector3 at)

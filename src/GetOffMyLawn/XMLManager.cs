@@ -39,8 +39,8 @@ namespace GetOffMyLawn
             var character = stats.Element(type);
             return new Stats
             {
-                Life = float.Parse(character.Attribute("life").Value),
-                Speed = float.Parse(character.Attribute("speed").Value)
+                Life = float.Parse(character.Attribute("life").Value, System.Globalization.CultureInfo.InvariantCulture),
+                Speed = float.Parse(character.Attribute("speed").Value, System.Globalization.CultureInfo.InvariantCulture)
             };
         }
 		

@@ -305,7 +305,7 @@ namespace Zalmera
 		/// </summary>
 		void SetDataStorageSave(SaveSlot slot)
 		{
-			bool isDebug = true;
+			bool isDebug = false;
 
 			Armory armory = new Armory();
 
@@ -334,7 +334,7 @@ namespace Zalmera
 			armory.Uzzi.UpgradeLevel = GetInt(slot, EnumKeys.Uzzi_upgrade_level, 0);
 			armory.Uzzi.UnlockPrice = 1000;
 			armory.Uzzi.AmmoPrice = Constants.UZZI_AMMO_PRICE;
-			armory.Uzzi.UpgradePrices = Constants.SHOTGUN_DAMAGE_UPGRADES;
+			armory.Uzzi.UpgradePrices = Constants.UZZI_DAMAGE_UPGRADES;
 			armory.Uzzi.InAppID = "PLACE HERE IN APP ID";
 			armory.Uzzi.InAppUnlockPrice = GetString(slot, EnumKeys.InApp_price_uzzi, "$ 2");
 

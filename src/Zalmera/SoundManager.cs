@@ -136,8 +136,14 @@ namespace Zalmera
             }
             else
             {
-                // Only one fade is tracked at a time; a newer fade redirects UpdateVolume to the
-                // new object.
+                // Only one fade is tracked at a time. A fade to silence still under way ends here
+                // with its sound stopped, so neither its tween nor its Stop reaches the new object.
+                if (IsInvoking("Stop"))
+                {
+                    CancelInvoke("Stop");
+                    iTween.Stop(gameObject);
+                    Stop();
+                }
                 fadeGO = targetGO;
                 fadeGO.audio.volume = 0f;
                 // Fades from 0 to the requested volume over 0.5 s, calling UpdateVolume on this

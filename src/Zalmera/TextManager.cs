@@ -161,6 +161,13 @@ namespace Zalmera
         //init
         void Awake()
         {
+            // A scene loaded again brings another copy; the one kept from the first load stays.
+            if (Instance != null && Instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
+
             // Resources paths use forward slashes and omit the file extension.
             string file = folderName + "/" + SelectedLanguage.ToString().ToLower() + "_" + fileName;
 

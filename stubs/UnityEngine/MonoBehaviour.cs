@@ -118,6 +118,9 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) { Engine.StopCoroutines(this, c => c.invoke && c.method == methodName); }
 
+		/// <summary>Whether an Invoke of the method is still to run.</summary>
+		public bool IsInvoking(string methodName) { return Engine.coroutines.Exists(c => c.owner == (object)this && c.invoke && !c.done && c.method == methodName); }
+
 		IEnumerator Invoking(string methodName, float delay, float rate)
 		{
 			yield return new WaitForSeconds(delay);

@@ -157,6 +157,13 @@ namespace Game.Tests
 			TestGame.Run("click btn_no", "click btn_finish", "wait 1");
 			Assert.True(Shown("btn_play"));
 			Assert.False(Shown("win_end"));
+
+			// The menu music fading to silence while the next background fades in: only the old one stops.
+			SoundManager.Instance.Fade(SoundManager.SoundType.Background, "main_menu", 0f, 0.5f);
+			SoundManager.Instance.Play(SoundManager.SoundType.Background, "ingame", 0.3f, true, true);
+			TestGame.Run("wait 1");
+			AudioSource playing = Assert.Single(SoundManager.Instance.GetComponentsInChildren<AudioSource>().Where(s => s.isPlaying));
+			Assert.Equal(("ingame", 0.3f), (playing.clip.name, playing.volume));
 		}
 
 		[Fact]
@@ -173,7 +180,9 @@ namespace Game.Tests
 		[Fact]
 		public void CoinCatchCollectsTappedCoinsCountsMissesAndPrintsTheAccuracy()
 		{
+			// Loaded twice: the coins count once, by the manager of the scene shown.
 			TestGame.Start("bonus_coins");
+			TestGame.Run("load bonus_coins");
 			int taps = 0, misses = 0;
 			EventDispatcher.OnCoinTap += n => taps++;
 			// Coins still in flight land after the round has printed its score: those are not counted.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using GetOffMyLawn;
 using UnityEngine;
@@ -38,6 +39,11 @@ namespace Game.Tests
 			Assert.Equal(2, level.Waves[0].clusters[0].mobs[0].Count);
 			Assert.Equal(100, level.CoinPrize);
 			Assert.Equal(1000f, XMLManager.ReadStats("Buldozer").Life);
+			// The file's decimal point is read the same under a culture that writes a comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try { Assert.Equal(0.9f, XMLManager.ReadStats("Milkman").Speed); }
+			finally { CultureInfo.CurrentCulture = culture; }
 		}
 	}
 }

@@ -109,7 +109,7 @@ namespace Game.Tests
 		[Fact]
 		public void ShopOpensOnSpecialsAndTabsShowTheArmory()
 		{
-			Start("3_shop");
+			Start("3_shop", NewProfile());
 			Run("wait 0.5");
 			Assert.Equal("Specials", Find<Text>("txt_tab").text);
 			Assert.Equal(new[] { "Coin pouch", "Coin bag", "Coin chest" }, Enumerable.Range(0, 3).Select(i => Find<Transform>("special" + i).Find("txt_title").GetComponent<Text>().text));
@@ -125,6 +125,10 @@ namespace Game.Tests
 			Assert.Equal("1000", Card("shotgun", "locked/txt_price_coins"));
 			Assert.Equal(Color.black, Find<Image>("icon_Shotgun").color);
 			Assert.False(Find<Transform>("card_uzzi").Find("icons/icon_Shotgun").gameObject.activeSelf);
+			// A new profile has no ammo, no items and no dog.
+			Assert.Equal("Current ammo: 0", Card("uzzi", "ammo/txt_ammo_count"));
+			Assert.Equal(0, DataStorage.Instance.SavedArmory.Grenade.NumOfItems);
+			Assert.False(DataStorage.Instance.SavedArmory.Dog.IsUnlocked);
 
 			Run("click tab_explosives");
 			Assert.Equal("Poison barrel", Card("poisonbarrel", "txt_name"));

@@ -128,7 +128,7 @@ namespace Game.Tests
 			Run("wait 0.5", "click tab_weapons");
 			Assert.Equal("x150", Text("txt_coins"));
 			Assert.Equal(1, DataStorage.Instance.SavedArmory.Uzzi.UpgradeLevel);
-			Assert.Equal("Current ammo: 1049", Text("card_uzzi", "ammo/txt_ammo_count"));
+			Assert.Equal("Current ammo: 50", Text("card_uzzi", "ammo/txt_ammo_count"));
 			Assert.Equal(42, Best);
 		}
 
