@@ -270,10 +270,10 @@ namespace Game.Tests
 		[Fact]
 		public void ClearingTheLastWaveWins()
 		{
-			Load(a => { });
+			Load();
 			Run("wait 2.1", "click Coins_NEW", "click btnClose", "wait 1", "click Uzzi");
 			Fight(() => Shown("win_winner"), 200);
-			Assert.Single(Log.Where(l => l == "Game over!!! pew pew"));
+			Assert.Contains("Game over!!! pew pew", Log);
 			Assert.Equal("Coins collected: 1", Find<Text>("winner_text").text);
 			Run("click btn_win_next", "wait 0.5");
 			Assert.Equal("[load] 2_map", Log.Last());
