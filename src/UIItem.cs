@@ -187,8 +187,8 @@ public abstract class UIItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         } else if (this.GetComponent<UIExplosive> () != null) {
             System.Type type = typeof(Armory);
             FieldInfo fieldInfo = type.GetField (this.GetComponent<UIExplosive> ().Type.ToString ());
-            Explosive defence = (Explosive)fieldInfo.GetValue (DataStorage.Instance.SavedArmory);
-            defence.WasShowed = true;
+            Explosive explosive = (Explosive)fieldInfo.GetValue (DataStorage.Instance.SavedArmory);
+            explosive.WasShowed = true;
         } else if (this.GetComponent<UIDefence> () != null) {
             System.Type type = typeof(Armory);
             FieldInfo fieldInfo = type.GetField (this.GetComponent<UIDefence> ().Type.ToString ());

@@ -26,11 +26,11 @@ public class UIWindowMsgBox : UIWindow
                 t.gameObject.SetActive(false);
             }
         }
-        Type t2 = typeof(Zalmera.TextManager);
+        Type textManagerType = typeof(Zalmera.TextManager);
         // TextManager's field is description_ plus the upper-cased name, with names of two words
         // or more split by '_' (TimedBomb: description_TIMED_BOMB); it holds two '|' parts.
-        System.Reflection.FieldInfo element = t2.GetField("description_" + imgName.ToUpper()) ??
-            t2.GetField("description_" + System.Text.RegularExpressions.Regex.Replace(imgName, "(?<=[a-z])(?=[A-Z])", "_").ToUpper());
+        System.Reflection.FieldInfo element = textManagerType.GetField("description_" + imgName.ToUpper()) ??
+            textManagerType.GetField("description_" + System.Text.RegularExpressions.Regex.Replace(imgName, "(?<=[a-z])(?=[A-Z])", "_").ToUpper());
         string[] splittedText = element.GetValue(Zalmera.TextManager.Instance).ToString().Split(new char[] { '|' });
         txt.text = splittedText[0].ToUpper() + Environment.NewLine + splittedText[1];
     }

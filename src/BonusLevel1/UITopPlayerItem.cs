@@ -26,8 +26,7 @@ namespace BonusLevel1
                 // Sprite rect is fixed at 50x50, so the picture must be at least that large.
                 Rect rect = new Rect(0f, 0f, 50f, 50f);
                 Vector2 pivot = new Vector2(0.5f, 0.5f);
-                Sprite pictureSprite = Sprite.Create(picture, rect, pivot);
-                imgPicture.overrideSprite = pictureSprite;
+                imgPicture.overrideSprite = Sprite.Create(picture, rect, pivot);
             }
 
 

@@ -17,21 +17,21 @@ namespace UIShop
                 case EnumShop.Weapons:
                     // Each list must have at least items.Length entries, since index i reads entry
                     // i.
-                    for (var i1 = 0; i1 < items.Length; i1++)
+                    for (var i = 0; i < items.Length; i++)
                     {
-                        items[i1].SetItem(DataStorage.Instance.SavedArmory.weapons[i1]); 
+                        items[i].SetItem(DataStorage.Instance.SavedArmory.weapons[i]); 
                     }
                     break;
                 case EnumShop.Explosives:
-                    for (var i1 = 0; i1 < items.Length; i1++)
+                    for (var i = 0; i < items.Length; i++)
                     {
-                        items[i1].SetItem(DataStorage.Instance.SavedArmory.explosives[i1]);
+                        items[i].SetItem(DataStorage.Instance.SavedArmory.explosives[i]);
                     }
                     break;
                 case EnumShop.Defences:
-                    for (var i1 = 0; i1 < items.Length; i1++)
+                    for (var i = 0; i < items.Length; i++)
                     {
-                        items[i1].SetItem(DataStorage.Instance.SavedArmory.defences[i1]);
+                        items[i].SetItem(DataStorage.Instance.SavedArmory.defences[i]);
                     }
                     break;
             }
