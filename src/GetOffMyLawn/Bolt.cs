@@ -105,8 +105,8 @@ namespace GetOffMyLawn {
         {
             target = transform.position + (tgt - transform.position).normalized * 300;
 
-            var vector3 = tgt - transform.position;
-            transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(vector3.y, vector3.x)*Mathf.Rad2Deg);
+            var direction = tgt - transform.position;
+            transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x)*Mathf.Rad2Deg);
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace GetOffMyLawn
 
             // Accuracy as a percent of taps that were not misses; with zero taps this divides by
             // zero.
-            BonusLevel2Score.Instance.Accuracy = (int)(((float)(totalTaps - misses) / (float)totalTaps) * 100f);
+            BonusLevel2Score.Instance.Accuracy = (int)(((float)(totalTaps - misses) / totalTaps) * 100f);
 
             print(BonusLevel2Score.Instance);
         }

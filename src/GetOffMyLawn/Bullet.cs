@@ -83,9 +83,9 @@ namespace GetOffMyLawn{
 		public virtual void SetDestinationVector(Vector3 tgt){
 			target = tgt;
 			if (target.HasValue) {
-				var vector3 = target.Value - transform.position;
+				var direction = target.Value - transform.position;
 				// Faces the sprite along the travel direction, in degrees.
-				transform.rotation = Quaternion.Euler (0, 0, (float)(Mathf.Atan2 (vector3.y, vector3.x) * (180 / Math.PI)));
+				transform.rotation = Quaternion.Euler (0, 0, (float)(Mathf.Atan2 (direction.y, direction.x) * (180 / Math.PI)));
 			}
         }
 
@@ -120,9 +120,7 @@ namespace GetOffMyLawn{
 			// Full damage within the hit radius, then radius/distance. For example, radius 1 at
 			// distance 4 gives a quarter. Distance zero gives infinity, capped at 1.
 			float mul = Math.Min(1, (minDistance / actualDistance));
-			int result = (int)Math.Max(0, (this.GetDamage() * mul));
-			
-			return result;
+			return (int)Math.Max(0, (this.GetDamage() * mul));
         }
 
         public void SetVisible(bool visibility)

@@ -184,9 +184,9 @@ namespace GetOffMyLawn
 			{
 				if (Utils.InActiveZone())
 				{
-					var temp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					var worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					// Keeps this object's z so the point sits in the same plane.
-					TouchPoint = new Vector3(temp.x, temp.y, transform.GetPositionZ());
+					TouchPoint = new Vector3(worldPoint.x, worldPoint.y, transform.GetPositionZ());
 					lastPos = TouchPoint;
 					// Only presses to the right of Bobba count as a tap. Drags update the aim
 					// point without setting one.
@@ -198,8 +198,8 @@ namespace GetOffMyLawn
 			{
 				if (Utils.InActiveZone())
 				{
-					var temp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					TouchPoint = new Vector3(temp.x, temp.y, transform.GetPositionZ());
+					var worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					TouchPoint = new Vector3(worldPoint.x, worldPoint.y, transform.GetPositionZ());
 					lastPos = TouchPoint;
 				}
 			}

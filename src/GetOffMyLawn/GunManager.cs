@@ -55,12 +55,10 @@ namespace GetOffMyLawn
         /// </summary>
         public bool ShouldShoot()
         {
-            var result = GameManager.Instance.IsTap &&
+            return GameManager.Instance.IsTap &&
                  !Bobba.Instance.IsStunned() &&
                  !Bobba.Instance.IsFighting() &&
                  Utils.InActiveZone();
-
-            return result;
         }
     }
 }

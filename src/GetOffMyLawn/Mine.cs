@@ -40,7 +40,7 @@ namespace GetOffMyLawn
 				Collider2D[] overlapedCollider2Ds = Physics2D.OverlapCircleAll(transform.position, 0.3f, feetLayer);
 
 				// Any single foot overlap is enough; isTriggered stops a second Invoke.
-				foreach (Collider2D bS in overlapedCollider2Ds)
+				foreach (Collider2D collider in overlapedCollider2Ds)
 				{
 					isTriggered = true;
 					Invoke("Detonate", 0.7f);

@@ -32,12 +32,12 @@ namespace GetOffMyLawn
 	
 		public void ThrowMine(Vector3 at)
 		{
-			Mine grenade = Instantiate(minePrefab) as Mine;
+			Mine mine = Instantiate(minePrefab) as Mine;
 	
 			// Starts one unit above the target so the mine drops onto it.
-			grenade.transform.position = at + new Vector3(0, 1, 0);
+			mine.transform.position = at + new Vector3(0, 1, 0);
 			
-			grenade.SetDestinationVector(at);
+			mine.SetDestinationVector(at);
 			
 			DataStorage.Instance.SavedArmory.Mine.NumOfItems--;
 		

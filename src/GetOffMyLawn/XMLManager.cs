@@ -21,8 +21,8 @@ namespace GetOffMyLawn
         {
             get {
                 if (_xml == null) {
-                    var go = ((TextAsset)Resources.Load ("XML/Resources"));
-                    _xml = XDocument.Parse(go.text);
+                    var asset = ((TextAsset)Resources.Load ("XML/Resources"));
+                    _xml = XDocument.Parse(asset.text);
                     return _xml;
                 }
                 return _xml;

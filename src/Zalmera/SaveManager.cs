@@ -274,14 +274,14 @@ namespace Zalmera
 			Set(_localSave, EnumKeys.Identity_email, identity.Email);
 
             // Scores
-            List<int> sids = DataStorage.Instance.SavedScores;
+            List<int> scores = DataStorage.Instance.SavedScores;
 			// SavedScores must hold at least 25 entries, and EnumKeys must define Score_level_0
 			// through Score_level_24. Otherwise indexing or Enum.Parse throws before anything is
 			// written to PlayerPrefs.
 			for (int i = 0; i < 25; i++)
 			{
 				EnumKeys key = (EnumKeys)System.Enum.Parse(typeof(EnumKeys), "Score_level_" + i);
-				Set(_localSave, key, sids[i]);
+				Set(_localSave, key, scores[i]);
 			}
 
 			// The device copy is written first, so it is kept even when the upload below is
@@ -517,18 +517,18 @@ namespace Zalmera
 
             // Scores are read for the same 25 levels that Save writes, so the list always has 25
             // entries and Save's indexing holds after a load.
-            var sids = new List<int>();
+            var scores = new List<int>();
 			for (int i = 0; i < 25; i++)
 			{
 				EnumKeys key = (EnumKeys)System.Enum.Parse(typeof(EnumKeys), "Score_level_" + i);
-				sids.Add(GetInt(slot, key, 0));
+				scores.Add(GetInt(slot, key, 0));
 			}
 
 			DataStorage.Instance.SavedArmory = armory;
 			DataStorage.Instance.SavedShop = shop;
 			DataStorage.Instance.SavedCheckPoint = checkpoint;
 			DataStorage.Instance.SavedIdentity = identity;
-            DataStorage.Instance.SavedScores = sids;
+            DataStorage.Instance.SavedScores = scores;
 		}
 
 		#region Slot api

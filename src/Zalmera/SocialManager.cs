@@ -131,9 +131,7 @@ namespace Zalmera
             // response are printed inside the callback.
             try
             {
-                string link = storeUrl;
-
-                FB.Feed(linkCaption: LinkCaption, linkName: LinkName, link: link, linkDescription: LinkDescription, pictureURL: FB_SHARE_IMG_URL, callback: response =>
+                FB.Feed(linkCaption: LinkCaption, linkName: LinkName, link: storeUrl, linkDescription: LinkDescription, pictureURL: FB_SHARE_IMG_URL, callback: response =>
                      {
                          if (response.Error == null)
                          {
