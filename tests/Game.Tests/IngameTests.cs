@@ -9,7 +9,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
-	/// <summary>Issue 4: the level (4_ingame) built by the player and played through its commands.</summary>
+	/// <summary>The level (4_ingame) built by the player and played through its commands.</summary>
 	public class IngameTests
 	{
 		/// <summary>A visitor's walking speed, from Resources.xml.</summary>

@@ -8,7 +8,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
-	/// <summary>Issue 3: the menu scenes (intro, main, settings, map, shop, gifts) built by the player and driven by its commands.</summary>
+	/// <summary>The menu scenes (intro, main, settings, map, shop, gifts) built by the player and driven by its commands.</summary>
 	public class MenuTests
 	{
 		static bool Shown(string name) { return GameObject.Find(name) != null; }

@@ -15,7 +15,7 @@ using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
-	/// <summary>Issue 5: the device save, sign-in and the cloud merge, share and invite, top players and the voucher, against the server stand-in.</summary>
+	/// <summary>The device save, sign-in and the cloud merge, share and invite, top players and the voucher, against the server stand-in.</summary>
 	public class SaveCloudTests
 	{
 		/// <summary>The sample profile's user (stubs/Plugins/fb_profile.json).</summary>
